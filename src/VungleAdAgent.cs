@@ -57,6 +57,7 @@ public class VungleAdAgent : MonoBehaviour {
 		// Renames the object to the type name, which the platform classes find with
 		// GameObject.Find. Any later agent is destroyed.
 		VungleAdAgent.RetainGameObject(ref _instanceFound, gameObject, this.GetType().ToString());
+		VungleAdAndroid.Instance().SetNativeHelper(new VungleAdNativeHelper());
 	}
 
 	void OnApplicationPause(bool isPaused) 

@@ -71,7 +71,7 @@ public class VungleAdAndroid
 	{
 		if( (Application.platform == RuntimePlatform.Android) && (_nativeHelper != null ) && ( appId != null ) ) 
 		{
-			_nativeHelper.Call (RM_INIT, appId, debugMode);
+			_nativeHelper.Call (RM_INIT, (object)appId, debugMode);
 		}
 	}
 
