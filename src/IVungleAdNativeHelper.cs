@@ -1,7 +1,3 @@
-using UnityEngine;
-#if UNITY_ANDROID
-#endif
-
 public interface IVungleAdNativeHelper {
 	void CreateInstance (string className, string instanceMethod);
 	void Call (string methodName, params object[] args);
